@@ -16,8 +16,7 @@ namespace Inventur.Database
         public InventoryItemDatabaseController()
         {
             database = DependencyService.Get<ISQLite>().GetConnection();
-            // Not awaited, so the table may not exist yet when the first query runs.
-            database.CreateTableAsync<InventoryItem>();
+            database.CreateTableAsync<InventoryItem>().Wait();
         }
 
         public async Task<List<InventoryItem>> GetAllAsync()

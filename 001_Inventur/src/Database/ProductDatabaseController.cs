@@ -16,8 +16,7 @@ namespace Inventur.Database
         public ProductDatabaseController()
         {
             database = DependencyService.Get<ISQLite>().GetConnection();
-            // Not awaited, so early queries can run before the table exists.
-            database.CreateTableAsync<Product>();
+            database.CreateTableAsync<Product>().Wait();
         }
 
         /// <summary>

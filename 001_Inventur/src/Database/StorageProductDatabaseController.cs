@@ -15,8 +15,7 @@ namespace Inventur.Database
         public StorageProductDatabaseController()
         {
             database = DependencyService.Get<ISQLite>().GetConnection();
-            // Not awaited, so the table may not exist before the first query.
-            database.CreateTableAsync<StorageProduct>();
+            database.CreateTableAsync<StorageProduct>().Wait();
         }
 
         public async Task<StorageProduct> GetItemAsync(int id)
