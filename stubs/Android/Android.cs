@@ -28,12 +28,11 @@ namespace Android.App
         /// Starts an activity as Android does: creates it and calls its OnCreate. The app's private
         /// files folder, which Personal names, is there before it starts.
         /// </summary>
-        public static T Start<T>() where T : Activity, new()
+        public static void Start<T>() where T : Activity, new()
         {
             Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
             T activity = new T();
             activity.OnCreate(null);
-            return activity;
         }
     }
 }
