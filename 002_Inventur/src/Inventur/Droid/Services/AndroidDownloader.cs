@@ -23,7 +23,7 @@ namespace Inventur.Droid.Services
 
             try
             {
-                var webClient = new WebClient();
+                using var webClient = new WebClient();
 
                 // Any failure, including a malformed url, is swallowed; callers only see false.
                 await webClient.DownloadFileTaskAsync(new Uri(url), targetFile);
