@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Inventur.Views
 {
-    [global::Xamarin.Forms.Xaml.XamlCompilation(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DataSyncPage : ContentPage
     {
         public DataSyncPage()
