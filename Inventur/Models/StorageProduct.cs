@@ -77,8 +77,7 @@ namespace Inventur.Models
         /// </summary>
         public async Task<Product> GetProduct()
         {
-            Product product = await _dbProduct.GetItemAsync(ProductId);
-            return product;
+            return await _dbProduct.GetItemAsync(ProductId);
         }
     }
 }

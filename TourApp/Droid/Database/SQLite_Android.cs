@@ -18,8 +18,7 @@ namespace TourApp.Droid.Database
             var documentsPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             var path = Path.Combine(documentsPath, SQLiteFilename);
             // The second argument makes SQLite-net store DateTime values as ticks.
-            var conn = new SQLiteAsyncConnection(path, true);
-            return conn;
+            return new SQLiteAsyncConnection(path, true);
         }
     }
 }
