@@ -14,11 +14,11 @@ namespace Inventur.Droid.Services
 
             // Only the folder part of targetFile is needed; it is created first because the
             // download writes straight to that path.
-            var _targetDir = Path.GetDirectoryName(targetFile);
+            var targetDir = Path.GetDirectoryName(targetFile);
 
-            if (!Directory.Exists(_targetDir))
+            if (!Directory.Exists(targetDir))
             {
-                Directory.CreateDirectory(_targetDir);
+                Directory.CreateDirectory(targetDir);
             }
 
             try

@@ -13,10 +13,10 @@ namespace TourApp.Droid.Database
 
         public SQLiteAsyncConnection GetConnection()
         {
-            var SQLiteFilename = "moveon.db3";
+            var sqliteFilename = "moveon.db3";
             // Personal maps to the app's private files folder.
             var documentsPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            var path = Path.Combine(documentsPath, SQLiteFilename);
+            var path = Path.Combine(documentsPath, sqliteFilename);
             // The second argument makes SQLite-net store DateTime values as ticks.
             return new SQLiteAsyncConnection(path, true);
         }
